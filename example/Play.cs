@@ -72,7 +72,7 @@ public static class Play {
 			foreach (GameObject go in now){
 				foreach (Component c in go.components.ToArray()){
 					MonoBehaviour b = c as MonoBehaviour;
-					if (b == null || !go.active || !b.enabled || b.started != (message != "Start")) continue;
+					if (b == null || !go.active || !b.enabled || b.started == (message == "Start")) continue;
 					b.started = true;
 					b.Call(message);
 				}
