@@ -26,6 +26,7 @@ public static class Play {
 		KeyCode key;
 		float[] xy = Array.ConvertAll(arg.Split(' '), s => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN);
 		bool isKey = Enum.TryParse(arg, true, out key);
+		GameObject player = Find("Player"), other = Find(arg);
 		if (w[0] == "wait" && xy.Length == 1 && xy[0] >= 0){
 			for (int n = (int)Math.Round(xy[0] / Step); n > 0 && !Application.quit; n--) Frame();
 		} else if (w[0] == "key" && isKey){
@@ -41,9 +42,8 @@ public static class Play {
 		} else if (line.Trim() == "click"){
 			GUI.click = true;
 			Frame();
-		} else if (w[0] == "walk" && Find(arg) != null && Find("Player") != null){
+		} else if (w[0] == "walk" && player != null && other != null){
 			// The player steps onto the object: both get the other's collider
-			GameObject player = Find("Player"), other = Find(arg);
 			Touch(player, other);
 			Touch(other, player);
 			Frame();
@@ -130,9 +130,9 @@ public static class Play {
 		sound.GetComponent<AudioSource>().clip = Art<AudioClip>("pickup");
 		sound.GetComponent<AudioSource>().Play(); // plays on awake
 		GameObject water = Add("Water", false, typeof(TeaWater));
-		water.GetComponent<TeaWater>().waterLevelPrefab = Add("WaterLevel", false, typeof(Renderer));
-		water.GetComponent<TeaWater>().waterLevelPrefab.transform.position = new Vector3(0, 0, -90);
-		water.GetComponent<TeaWater>().waterLevelPrefab.renderer.material.mainTexture = Art<Texture>("Tea");
+		GameObject level = water.GetComponent<TeaWater>().waterLevelPrefab = Add("WaterLevel", false, typeof(Renderer));
+		level.transform.position = new Vector3(0, 0, -90);
+		level.renderer.material.mainTexture = Art<Texture>("Tea");
 
 		GameObject go = Add("Player", true, typeof(CharacterController), typeof(ThirdPersonController), typeof(ThirdPersonCamera), typeof(Player));
 		go.tag = "Player";
@@ -187,8 +187,7 @@ public static class Play {
 			Renderer r = go.GetComponent<Renderer>();
 			Skybox sky = go.GetComponent<Skybox>();
 			AudioSource audio = go.GetComponent<AudioSource>();
-			Color c = text != null ? text.material.color : new Color();
-			if (text != null) s.Append(", text \"" + text.text + "\" colour (" + F(c.r) + ", " + F(c.g) + ", " + F(c.b) + ") size " + text.fontSize);
+			if (text != null) s.Append(", text \"" + text.text + "\" colour (" + F(text.material.color.r) + ", " + F(text.material.color.g) + ", " + F(text.material.color.b) + ") size " + text.fontSize);
 			if (tex != null) s.Append(", texture " + tex.texture?.name + " alpha " + F(Math.Min(tex.color.a, 1)));
 			if (r != null) s.Append(", texture " + r.material.mainTexture?.name);
 			if (sky != null) s.Append(", sky " + sky.material?.name);
