@@ -146,7 +146,7 @@ public class Player : MonoBehaviour {
 	}
 
 	float GetDistFromPlayer(GameObject go){
-		// Halves the world distance and rounds to a whole number, e.g. 37 units shows as 18 or 19.
+		// Halves the world distance and rounds to a whole number, e.g. 37 units shows as 18 (a half rounds to even).
 		return (float)System.Math.Round (Vector3.Distance(go.transform.position, transform.position)/2);
 	}
 
